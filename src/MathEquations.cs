@@ -1020,7 +1020,7 @@ public class MathEquations
                     _rand = Random.Range(0, 4);
                     _Properties.WrongOperators[i] = _allOperators[_rand];
                 }
-                while (_Properties.WrongOperators[i] == _Properties.m_Operator && _Properties.WrongOperators[i] == string.Empty);
+                while (_Properties.WrongOperators[i] == _Properties.m_Operator || _Properties.WrongOperators[i] == string.Empty);
                 // The picked entry is blanked in the local table after it is used.
                 _allOperators[_rand] = string.Empty;
             }
@@ -1072,7 +1072,7 @@ public class MathEquations
                     _rand = Random.Range(0, 4);
                     _Properties.WrongOperators[i] = _allOperators[_rand];
                 }
-                while (_Properties.WrongOperators[i] == _Properties.m_Operator && _Properties.WrongOperators[i] == string.Empty);
+                while (_Properties.WrongOperators[i] == _Properties.m_Operator || _Properties.WrongOperators[i] == string.Empty);
                 _allOperators[_rand] = string.Empty;
             }
         }

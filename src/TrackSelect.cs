@@ -184,10 +184,10 @@ public class TrackSelect : MonoBehaviour {
 	void GetStars()
 	{
 		float[,] inF = FileReadWrite.GetGameData ();
-		// Row 5 of the saved data holds this track's value, which is converted to a 0-3 star
-		// rating.
-		m_nTrackStarCount = FileReadWrite.Evaluate3Stars ((int)inF [5, m_nTrackselectNum], m_nTrackselectNum);
-		Debug.Log (inF [5, m_nTrackselectNum]);
+		// Row 5 + grade of the saved data holds this track's correct count for the chosen grade,
+		// which is converted to a 0-3 star rating.
+		m_nTrackStarCount = FileReadWrite.Evaluate3Stars ((int)inF [m_nGradeCounter + 5, m_nTrackselectNum], m_nTrackselectNum);
+		Debug.Log (inF [m_nGradeCounter + 5, m_nTrackselectNum]);
 
 		switch (m_nTrackStarCount) {
 		case 0:
