@@ -32,6 +32,12 @@ public abstract class GameRun : IDisposable
 		return m_output.ToString().Substring(nFrom);
 	}
 
+	protected static PlayerSettingsScript Settings { get { return PlayerSettingsScript.Instance; } }
+
+	protected static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	protected static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
+
 	protected static T Script<T>(string name) where T : Component
 	{
 		foreach (GameObject go in Engine.Objects)
