@@ -71,7 +71,8 @@ public static class Race
 		gms.m_acWrongAnswer = Clip("wrong answer");
 		gms.m_acBoost = Clip("boost");
 
-		Camera(0, 500);
+		// Made before the cars, so that the tutorial's Update stops them before they move.
+		GameObject camera = Camera(0, 500);
 
 		GameObject hud = Make("HUD", tag: "HUD");
 		hud.AddComponent<HUDScript>().m_aCheats = new[] { new Texture2D("+"), new Texture2D("-"), new Texture2D("x") };
@@ -147,6 +148,30 @@ public static class Race
 		gms.m_goDayBox.SetActive(false);
 		gms.m_goNightBox = Make("NightBox");
 		gms.m_goNightBox.SetActive(false);
+
+		if (scene == 4) Tutorial(camera, hud, dm.m_goDriftNeedle, fLength, gms.m_atPlayerCars);
+	}
+
+	/// <summary>The tutorial on the camera, its 15 step panels, and the stop markers in path order.</summary>
+	static void Tutorial(GameObject camera, GameObject hud, GameObject needle, float length, List<GameObject> cars)
+	{
+		TutorialMode tm = camera.AddComponent<TutorialMode>();
+		tm.m_bStopRace = true;
+		tm.m_goTutorialSteps = Many(15, i => Text("TutorialStep" + i, "tutorial step " + i).gameObject);
+		foreach (GameObject step in tm.m_goTutorialSteps) step.SetActive(false);
+		tm.m_goDriftNeedle = needle;
+		tm.m_goMathEquation = hud.transform.Find("MathEquationGUI").gameObject;
+		tm.m_acStartClip = Clip("tutorial start", 3);
+		Vector3[] stops = { new Vector3(0, 0.1f, 20), new Vector3(0, 0.1f, 70), new Vector3(0, 0.1f, 170), new Vector3(0, 0.1f, length - 20),
+			new Vector3(2 * RADIUS, 0.1f, length - 20), new Vector3(2 * RADIUS, 0.1f, length - 120), new Vector3(2 * RADIUS, 0.1f, 20) };
+		GameObject[] markers = Many(7, i => Make("Stop" + (i + 1), stops[i].x, stops[i].y, stops[i].z));
+		foreach (GameObject marker in markers)
+		{
+			BoxCollider box = marker.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.size = new Vector3(12, 4, 2);
+		}
+		foreach (GameObject car in cars) car.GetComponent<TutorialHelper>().m_goStopObjects = markers;
 	}
 
 	static GameObject Car(string name, Transform garage, Transform lineA, Transform lineB, Transform target, bool player, bool tutorial)

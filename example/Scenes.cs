@@ -80,9 +80,11 @@ public static class Scenes
 		return items;
 	}
 
-	public static void Camera(float x = 0, float y = 0)
+	public static GameObject Camera(float x = 0, float y = 0)
 	{
-		Make("Main Camera", x, y, -10, tag: "MainCamera").AddComponent<Camera>();
+		GameObject go = Make("Main Camera", x, y, -10, tag: "MainCamera");
+		go.AddComponent<Camera>();
+		return go;
 	}
 
 	static Animator Shine()
