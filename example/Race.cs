@@ -38,10 +38,20 @@ public static class Race
 	{
 		Transform line = Make(name, parent: parent).transform;
 		for (int i = 0; i < path.Count; i++)
-			Make("Node" + i.ToString("000"), parent: line).transform.localPosition = path[i].pos + Right(path[i].yaw) * side;
-		for (int i = 0; i < path.Count; i++)
-			line.Find("Node" + i.ToString("000")).localEulerAngles = new Vector3(0, path[i].yaw, 0);
+		{
+			Transform node = Make("Node" + i.ToString("000"), parent: line).transform;
+			node.localPosition = path[i].pos + Right(path[i].yaw) * side;
+			node.localEulerAngles = new Vector3(0, path[i].yaw, 0);
+		}
 		return line;
+	}
+
+	static GameObject Trigger(GameObject go, Vector3 size)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = size;
+		return go;
 	}
 
 	public static void Build(int scene)
@@ -62,10 +72,7 @@ public static class Race
 		gm.AddComponent<DebugScript>();
 		gm.AddComponent<Rigidbody>().isKinematic = true;
 		gms.m_nLapCount = 3;
-		gms.m_goCheckPoint = Make("LapLine", 0, 0.1f, 5, gm.transform);
-		BoxCollider lap = gms.m_goCheckPoint.AddComponent<BoxCollider>();
-		lap.isTrigger = true;
-		lap.size = new Vector3(12, 4, 2);
+		gms.m_goCheckPoint = Trigger(Make("LapLine", 0, 0.1f, 5, gm.transform), new Vector3(12, 4, 2));
 		gms.m_acCountDown = Clip("countdown", 3);
 		gms.m_acRightAnswer = Clip("right answer");
 		gms.m_acWrongAnswer = Clip("wrong answer");
@@ -116,11 +123,8 @@ public static class Race
 			Vector3 right = Right(bFirst ? 0 : 180) * LANE;
 			foreach (string tube in new[] { "RightTube", "LeftTube" })
 			{
-				GameObject t = Make(tube, parent: group.transform);
+				GameObject t = Trigger(Make(tube, parent: group.transform), new Vector3(3, 4, 4));
 				t.transform.localPosition = tube == "RightTube" ? right : -right;
-				BoxCollider box = t.AddComponent<BoxCollider>();
-				box.isTrigger = true;
-				box.size = new Vector3(3, 4, 4);
 				t.AddComponent<Renderer>();
 				t.AddComponent<SingleCylinderScript>();
 			}
@@ -164,13 +168,7 @@ public static class Race
 		tm.m_acStartClip = Clip("tutorial start", 3);
 		Vector3[] stops = { new Vector3(0, 0.1f, 20), new Vector3(0, 0.1f, 70), new Vector3(0, 0.1f, 170), new Vector3(0, 0.1f, length - 20),
 			new Vector3(2 * RADIUS, 0.1f, length - 20), new Vector3(2 * RADIUS, 0.1f, length - 120), new Vector3(2 * RADIUS, 0.1f, 20) };
-		GameObject[] markers = Many(7, i => Make("Stop" + (i + 1), stops[i].x, stops[i].y, stops[i].z));
-		foreach (GameObject marker in markers)
-		{
-			BoxCollider box = marker.AddComponent<BoxCollider>();
-			box.isTrigger = true;
-			box.size = new Vector3(12, 4, 2);
-		}
+		GameObject[] markers = Many(7, i => Trigger(Make("Stop" + (i + 1), stops[i].x, stops[i].y, stops[i].z), new Vector3(12, 4, 2)));
 		foreach (GameObject car in cars) car.GetComponent<TutorialHelper>().m_goStopObjects = markers;
 	}
 
