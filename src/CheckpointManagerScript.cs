@@ -48,7 +48,6 @@ public class CheckpointManagerScript : MonoBehaviour
         }
         
 
-        // Only subtraction and addition lanes can return true here.
         if (ttChildren[laneNum+1].tag == "RedCheckpoint" && MathEquationManagerScript.m_szCurrentRightAnswer == " - ")
         {
             
@@ -57,6 +56,10 @@ public class CheckpointManagerScript : MonoBehaviour
         else if (ttChildren[laneNum+1].tag == "GreenCheckpoint" && MathEquationManagerScript.m_szCurrentRightAnswer == " + ")
         {
             
+            return true;
+        }
+        else if (ttChildren[laneNum+1].tag == "BlueCheckpoint" && MathEquationManagerScript.m_szCurrentRightAnswer == " × ")
+        {
             return true;
         }
         else

@@ -284,9 +284,9 @@ public class GameManagerScript : MonoBehaviour
         int m_nMinutes;
         string returnString;
         
-        // The fractional part is formatted with F2 and leading zeros are trimmed; for example
-        // 75.43 gives "1 : 15 .43".
-        float m_nMilliseconds = time - (int)time;
+        // The fractional part, held below 0.995 so it never rounds up to 1.00, is formatted with
+        // F2 and leading zeros are trimmed; for example 75.43 gives "1 : 15 .43".
+        float m_nMilliseconds = Mathf.Clamp(time - (int)time, 0, 0.99f);
 
         //Convert from seconds.milliseconds to Minutes and Seconds
         m_nMinutes = ((int)time / 60);
@@ -354,7 +354,7 @@ public class GameManagerScript : MonoBehaviour
 
 	    if(m_fGMTimer >= 0)
 	    {
-		    m_fGMTimer -= .025f;
+		    m_fGMTimer -= Time.deltaTime;
 	    }
 	    else
 	    {

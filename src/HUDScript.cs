@@ -374,7 +374,8 @@ public class HUDScript : MonoBehaviour
         int     nSeconds;
         
         //Calculate out the player time
-        fHundrethSeconds    = time - (int) time;
+        // Held below 0.995, so F2 never rounds the fraction up to a whole second.
+        fHundrethSeconds    = Mathf.Clamp(time - (int) time, 0, 0.99f);
         // Integer division truncates, so 125.37 seconds gives 2 minutes and 5 seconds.
         nMinutes            = (int) time / 60;
         // For example, 125.37 seconds gives 5 here.

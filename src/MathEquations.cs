@@ -323,13 +323,12 @@ public class MathEquations
                             _Properties.m_Yvar = Random.Range(-_Properties.MaximumAdditionRange, _Properties.MaximumAdditionRange + 1);
                             _Properties.m_Xvar = _Properties.m_Zvar - _Properties.m_Yvar;
                         }
-                        while (_Properties.m_Xvar < -_Properties.MaximumAdditionRange && _Properties.m_Xvar > _Properties.MaximumAdditionRange);
+                        while (_Properties.m_Xvar < -_Properties.MaximumAdditionRange || _Properties.m_Xvar > _Properties.MaximumAdditionRange);
                     } while ( _Properties.m_Xvar == _Properties.m_Yvar);
                     
 
-                    // Addition and subtraction never set denominators here; the fraction text
-                    // shows whatever denominators are stored, which start at 1 and keep the values
-                    // from the last × or ÷ problem.
+                    // As fractions, addition and subtraction draw one common denominator for all
+                    // three parts, so the numerators keep X + Y = Z.
                     if (!_Properties.AllowFractions)
                     {
                         _Properties.m_EquationString = _Properties.m_Xvar.ToString() + _Properties.m_Operator + _Properties.m_Yvar.ToString() + " = " + _Properties.m_Zvar.ToString();
@@ -337,6 +336,7 @@ public class MathEquations
                     }
                     else
                     {
+                        _Properties.m_XDenominator = _Properties.m_YDenominator = _Properties.m_ZDenominator = Random.Range(_Properties.MinimumCommonDenominator, _Properties.MaximumCommonDenominator + 1);
                         _Properties.m_EquationString = _Properties.m_Xvar.ToString() + "/" + _Properties.m_XDenominator.ToString() + _Properties.m_Operator + _Properties.m_Yvar.ToString() + "/" + _Properties.m_YDenominator.ToString() + " = " + _Properties.m_Zvar.ToString() + "/" + _Properties.m_ZDenominator.ToString();
 
                     }
@@ -353,7 +353,7 @@ public class MathEquations
                         // Y = 5 gives X = 3, shown as "3 - 5 = -2".
                         _Properties.m_Xvar = _Properties.m_Zvar + _Properties.m_Yvar;
                     }
-                    while (_Properties.m_Xvar < -_Properties.MaximumAdditionRange && _Properties.m_Xvar > _Properties.MaximumAdditionRange);
+                    while (_Properties.m_Xvar < -_Properties.MaximumAdditionRange || _Properties.m_Xvar > _Properties.MaximumAdditionRange);
                    
 
                     if (!_Properties.AllowFractions)
@@ -363,6 +363,7 @@ public class MathEquations
                     }
                     else
                     {
+                        _Properties.m_XDenominator = _Properties.m_YDenominator = _Properties.m_ZDenominator = Random.Range(_Properties.MinimumCommonDenominator, _Properties.MaximumCommonDenominator + 1);
                         _Properties.m_EquationString = _Properties.m_Xvar.ToString() + "/" + _Properties.m_XDenominator.ToString() + _Properties.m_Operator + _Properties.m_Yvar.ToString() + "/" + _Properties.m_YDenominator.ToString() + " = " + _Properties.m_Zvar.ToString() + "/" + _Properties.m_ZDenominator.ToString();
 
                     }
@@ -427,14 +428,14 @@ public class MathEquations
                             _Properties.m_Yvar = Random.Range(-_Properties.MaximumMultiplier, _Properties.MaximumMultiplier + 1);
                             _Properties.m_Zvar = Random.Range(-_Properties.MaximumMultiplier, _Properties.MaximumMultiplier + 1);
                         }
-                        while (_Properties.m_Xvar == 0 && _Properties.m_Yvar == 0);
+                        while (_Properties.m_Yvar == 0);
 
                         do
                         {
                             _Properties.m_YDenominator = Random.Range(-_Properties.MaximumMultiplier, _Properties.MaximumMultiplier + 1);
                             _Properties.m_ZDenominator = Random.Range(-_Properties.MaximumMultiplier, _Properties.MaximumMultiplier + 1);
                         }
-                        while (_Properties.m_YDenominator == 0 && _Properties.m_ZDenominator == 0);
+                        while (_Properties.m_YDenominator == 0 || _Properties.m_ZDenominator == 0);
                         // Both parts of the dividend fraction are products, so (Y*Z)/(Yd*Zd) ÷
                         // Y/Yd = Z/Zd. Example: Y = 2/3, Z = 5/4 gives X = 10/12.
                         _Properties.m_Xvar = _Properties.m_Yvar * _Properties.m_Zvar;
@@ -476,6 +477,7 @@ public class MathEquations
                     }
                     else
                     {
+                        _Properties.m_XDenominator = _Properties.m_YDenominator = _Properties.m_ZDenominator = Random.Range(_Properties.MinimumCommonDenominator, _Properties.MaximumCommonDenominator + 1);
                         _Properties.m_EquationString = _Properties.m_Xvar.ToString() + "/" + _Properties.m_XDenominator.ToString() + _Properties.m_Operator + _Properties.m_Yvar.ToString() + "/" + _Properties.m_YDenominator.ToString() + " = " + _Properties.m_Zvar.ToString() + "/" + _Properties.m_ZDenominator.ToString();
 
                     }
@@ -484,8 +486,8 @@ public class MathEquations
 
                 case 2:    // - Operator
                     _Properties.m_Operator = " - ";
-                    // Subtraction works the same way with X = Z + Y, so the minuend can exceed
-                    // MaximumAdditionRange. Example: Z = 8, Y = 6 gives "14 - 6 = 8".
+                    // Subtraction works the same way with X = Z + Y, and the minuend stays within
+                    // MaximumAdditionRange. Example: Z = 3, Y = 6 gives "9 - 6 = 3".
                     do
                     {
                         do
@@ -494,7 +496,7 @@ public class MathEquations
                             _Properties.m_Yvar = Random.Range(_Properties.MinimumAdditionRange, _Properties.MaximumAdditionRange + 1);
                             _Properties.m_Xvar = _Properties.m_Zvar + _Properties.m_Yvar;
                         }
-                        while (_Properties.m_Xvar < _Properties.MinimumAdditionRange && _Properties.m_Xvar > _Properties.MaximumAdditionRange);
+                        while (_Properties.m_Xvar < _Properties.MinimumAdditionRange || _Properties.m_Xvar > _Properties.MaximumAdditionRange);
                     } while ( _Properties.m_Xvar == _Properties.m_Yvar || _Properties.m_Xvar == 0 || _Properties.m_Yvar == 0);
 
                     if (!_Properties.AllowFractions)
@@ -504,6 +506,7 @@ public class MathEquations
                     }
                     else
                     {
+                        _Properties.m_XDenominator = _Properties.m_YDenominator = _Properties.m_ZDenominator = Random.Range(_Properties.MinimumCommonDenominator, _Properties.MaximumCommonDenominator + 1);
                         _Properties.m_EquationString = _Properties.m_Xvar.ToString() + "/" + _Properties.m_XDenominator.ToString() + _Properties.m_Operator + _Properties.m_Yvar.ToString() + "/" + _Properties.m_YDenominator.ToString() + " = " + _Properties.m_Zvar.ToString() + "/" + _Properties.m_ZDenominator.ToString();
 
                     }
@@ -564,14 +567,14 @@ public class MathEquations
                             _Properties.m_Yvar = Random.Range(_Properties.MinimumMultiplier, _Properties.MaximumMultiplier + 1);
                             _Properties.m_Zvar = Random.Range(_Properties.MinimumMultiplier, _Properties.MaximumMultiplier + 1);
                         }
-                        while (_Properties.m_Xvar == 0 && _Properties.m_Yvar == 0);
+                        while (_Properties.m_Yvar == 0);
 
                         do
                         {
                             _Properties.m_YDenominator = Random.Range(_Properties.MinimumMultiplier, _Properties.MaximumMultiplier + 1);
                             _Properties.m_ZDenominator = Random.Range(_Properties.MinimumMultiplier, _Properties.MaximumMultiplier + 1);
                         }
-                        while (_Properties.m_YDenominator == 0 && _Properties.m_ZDenominator == 0);
+                        while (_Properties.m_YDenominator == 0 || _Properties.m_ZDenominator == 0);
                         _Properties.m_Xvar = _Properties.m_Yvar * _Properties.m_Zvar;
                         _Properties.m_XDenominator = _Properties.m_YDenominator * _Properties.m_ZDenominator;
 

@@ -52,6 +52,19 @@ public class EquationTests : GameRun
 		m.AllowFractions = true;
 		m.GenerateEquation(MathEquations.EXPRESSION.Find_X);
 		Assert.StartsWith("x/", m.GetEquation());
+		// Fractions: + and - share one denominator, and no denominator or divisor is zero.
+		MathEquations f = new MathEquations(6);
+		f.AllowFractions = true;
+		for (int i = 0; i < 400; i++)
+		{
+			f.AllowNegatives = i % 2 == 1;
+			f.GenerateEquation(MathEquations.EXPRESSION.Find_Operator);
+			string e = f.GetEquation();
+			Assert.DoesNotContain(0, new[] { f.GetXDenominator(), f.GetYDenominator(), f.GetZDenominator() });
+			if (f.GetEquationOperator() == " ÷ ") Assert.True(f.GetYVaribale() != 0, e);
+			if (f.GetEquationOperator() == " + " || f.GetEquationOperator() == " - ")
+				Assert.True(f.GetXDenominator() == f.GetZDenominator() && f.GetYDenominator() == f.GetZDenominator(), e);
+		}
 	}
 
 	[Fact]
@@ -70,6 +83,15 @@ public class EquationTests : GameRun
 				Assert.InRange(answers[j], m.GetZVaribale() - 10, m.GetZVaribale() + 10);
 				Assert.InRange(answers[j], 0, 50);
 			}
+		}
+		// The part left out stays in range, with or without negatives, so its wrong answers exist.
+		m = new MathEquations(1);
+		for (int i = 0; i < 300; i++)
+		{
+			m.AllowNegatives = i % 2 == 1;
+			m.GenerateEquation();
+			Assert.InRange(m.GetXVaribale(), m.AllowNegatives ? -10 : 0, 10);
+			m.GenerateWrongAnswers(MathEquations.EXPRESSION.Find_X, 3, 0);
 		}
 	}
 

@@ -35,9 +35,10 @@ public class RaceTests : GameRun
 		Start(9);
 		Run("wait 0.1");
 		Assert.Equal("countdown", GameObject.FindGameObjectWithTag("Player").audio.lastPlayed.name);
-		Run("wait 1");
+		// The race starts when the 3 second countdown clip ends.
+		Run("wait 2.8");
 		Assert.True(Manager.m_bStopRace);
-		Run("wait 1.9");
+		Run("wait 0.2");
 		Assert.False(Manager.m_bStopRace);
 		Assert.Matches("^-?\\d+ _ -?\\d+ = -?\\d+$", Text("MathEquationGUIText"));
 		string output = string.Empty;
@@ -48,8 +49,7 @@ public class RaceTests : GameRun
 		Assert.Equal(21, Settings.m_nNumOfCorrect);
 		Assert.Equal(0, Settings.m_nNumOfWrong);
 		Assert.Equal(0, Settings.m_nLastLevelNum);
-		// A fraction that rounds up to 1.00 keeps its 1, as the game formats it.
-		Assert.Matches("^\\d+ : \\d\\d 1?\\.\\d\\d$", Settings.m_nFinalTime);
+		Assert.Matches("^\\d+ : \\d\\d \\.\\d\\d$", Settings.m_nFinalTime);
 		Assert.Equal(3, FileReadWrite.Evaluate3Stars(Settings.m_nNumOfCorrect, Settings.m_nLastLevelNum));
 		Run("wait 0.1");
 		Assert.Equal("21", Text("CorrectText"));
@@ -142,7 +142,7 @@ public class RaceTests : GameRun
 	public void OnlyThePlayersBottomColliderCountsALap()
 	{
 		Start(9);
-		Run("wait 3.5");
+		Run("wait 4.5");
 		Assert.Equal(1, Manager.m_nCurrentLap);
 		GameObject other = new GameObject("Bumper");
 		other.AddComponent<BoxCollider>();
@@ -156,13 +156,17 @@ public class RaceTests : GameRun
 	[Fact]
 	public void EveryShownGroupHoldsTheRightSign()
 	{
-		Start(13);
-		Run("wait 3");
+		// Fifth grade adds the × lane.
+		Start(1);
+		Settings.m_nGradeSelectionNum = 4;
+		Application.LoadLevel(13);
+		Run("wait 3.5");
 		for (int n = 1; n <= 10; n++)
 		{
 			string[] signs = { Cheat("LeftLaneTexture"), Cheat("RightLaneTexture") };
 			string right = MathEquationManagerScript.m_szCurrentRightAnswer.Trim().Replace("×", "x");
 			Assert.Contains(right, signs);
+			Assert.True(CheckpointManagerScript.Instance.CheckLane(signs[0] == right ? 0 : 1));
 			Answer(n, n % 2 == 0);
 		}
 	}
