@@ -21,8 +21,8 @@ public static class FileReadWrite
 	}
 
     /// <summary>
-    /// gradeNum must be 0-4 and trackNum 0-14, or the indexing below throws. The first call only
-    /// creates an all-zero file and does not record the result passed in.
+    /// gradeNum must be 0-4 and trackNum 0-14, or the indexing below throws. The first call
+    /// creates an all-zero file, then records the result passed in as every call does.
     /// </summary>
     public static void SaveGameData(int gradeNum, int trackNum, float timeTaken, int numRight)
     {
@@ -79,7 +79,7 @@ public static class FileReadWrite
 			//write the new track listing 2D array to the file 
 	        File.WriteAllLines(m_sPathway, local);
         }
-        else //file exist and we need to read the current times in the file
+        // the file exists now (made above on the first save), so read the current times in it
         { 
 	        //local string that takes in the current lines in the file
 	        string[] line = File.ReadAllLines(m_sPathway);

@@ -94,17 +94,17 @@ public class GradeSelectScript : MonoBehaviour
 				{
 					m_animShine.gameObject.transform.position =  new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z - 0.1f);
 					m_animShine.gameObject.SetActive(true);
-					// The new grade is saved before ResetCount, so SetGradeLevel below sees the
-					// same grade and also starts WaitForSound. That means the coroutine can start
-					// twice, but both load scene 7.
+					// ResetCount plays the sound and starts WaitForSound itself, so SetGradeLevel
+					// below is skipped.
 					PlayerPrefs.SetInt("Grade", m_cPlayerSettings.m_nGradeSelectionNum);
 					ResetCount();					
+					return;
 				}
 				break;
 		}
 
-		// Runs after every click while a grade is selected, including the Back and Select cases,
-		// not only the grade buttons.
+		// Runs after every click while a grade is selected, including the Back case, not only the
+		// grade buttons.
 		if(m_bSelectedGrade)
 			SetGradeLevel();
 	}

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Picks one of the first two tracks at random and loops it, starting and stopping with the sound
+/// Picks one of the first two tracks at random and loops it, starting and stopping with the music
 /// setting and the pause state.
 /// </summary>
 public class MusicGeneratorScript : MonoBehaviour
@@ -30,7 +30,7 @@ public class MusicGeneratorScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (m_cPsScript.m_bSoundOn && !m_cGameManager.m_bGamePaused)
+        if (m_cPsScript.m_bMusicOn && !m_cGameManager.m_bGamePaused)
         {
             // resetSound makes Play and Stop fire only on a state change. Calling Play every frame
             // would restart the track.

@@ -30,6 +30,7 @@ public class OptionsMenu : MonoBehaviour
 		// Local copies start from the shared settings so the first CheckButtons shows the saved
 		// state.
 		m_bMusicOn = m_cPsScript.m_bMusicOn;
+		CheckButtons();
 	}
 	
 	// Update is called once per frame
@@ -85,8 +86,7 @@ public class OptionsMenu : MonoBehaviour
 				}
 			}
 			
-			// Runs on every click, hit or miss. It is the only place the button materials update,
-			// so they stay at their scene defaults until the first click.
+			// Runs on every click, hit or miss, as well as once in Start.
 			CheckButtons();
 		}
 	}

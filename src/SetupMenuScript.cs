@@ -103,11 +103,11 @@ public class SetupMenuScript : MonoBehaviour {
 				audio.PlayOneShot(m_acButtonPressed);
 				m_nStepCounter += 1;
 				break;
-			// This grade advances without playing the button sound, unlike the other grades.
 			case "ForthGrade":
 				m_nGradeCounter = 3;
 				m_goGradeSelect.SetActive (false);
 				m_goCarSelect.SetActive (true);
+				audio.PlayOneShot(m_acButtonPressed);
 				m_nStepCounter += 1;
 				break;
 			case "FifthGrade":

@@ -143,7 +143,7 @@ public class TrackSelect : MonoBehaviour {
 		case "Start":
 			if(m_bUnlocked[m_nTrackselectNum])
 			{
-				// The track's scene is its index plus 9, matching the scene loaded in WaitToLoad.
+				// The track's scene is its index plus 9; WaitToLoad loads this saved scene.
 				m_cPlayerSettings.m_nTrackSelectionNum = m_nTrackselectNum + 9;
 				// The shine animation is placed over the clicked button, at a fixed depth in front
 				// of it.
@@ -220,7 +220,7 @@ public class TrackSelect : MonoBehaviour {
 	{
 		// Waits for the confirm sound to finish before switching scenes.
 		yield return new WaitForSeconds(m_acMenuAudio[1].length);
-		Application.LoadLevel(m_nTrackselectNum + 9);
+		Application.LoadLevel(m_cPlayerSettings.m_nTrackSelectionNum);
 	}
 
 	IEnumerator WaitToExit()

@@ -172,7 +172,6 @@ public class MenuTests : GameRun
 		// 12 questions, 2 missed: 2 stars.
 		Assert.False(GameObject.Find("NoStar1").renderer.enabled);
 		Assert.True(GameObject.Find("NoStar2").renderer.enabled);
-		FileReadWrite.SaveGameData(0, 0, 0, 0);
 		Assert.Contains("scene 1", Run("click BackButton", "wait 1.1"));
 		Assert.Equal(75.43f, FileReadWrite.GetGameData()[1, 4]);
 		Assert.Equal(10f, FileReadWrite.GetGameData()[6, 4]);

@@ -105,7 +105,7 @@ public class RaceTests : GameRun
 		Assert.False(Active("Resume Button"));
 		Assert.True(GameObject.FindGameObjectWithTag("GameManager").audio.isPlaying);
 		Assert.NotEqual(v3Pos, GameObject.FindGameObjectWithTag("Player").transform.position);
-		Settings.m_bSoundOn = false;
+		Settings.m_bMusicOn = false;
 		Run("wait 0.1");
 		Assert.False(GameObject.FindGameObjectWithTag("GameManager").audio.isPlaying);
 		Assert.Contains("scene 9", Run("tap", "wait 0.1", "tap Restart Button", "wait 0.1"));
