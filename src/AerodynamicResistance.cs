@@ -7,7 +7,7 @@ public class AerodynamicResistance : MonoBehaviour
 {
     public Vector3 coefficients = new Vector3( 3, 4, 0.5f );
 	
-	void Update () 
+	void FixedUpdate () 
 	{
         // Transform the relevant velocity in local space, so it is independent from the current car orientation.
         // Square every component, and preserve the sign, so we get a resistive force in the opposite direction.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pushes each of the first two wheel colliders upward while that wheel touches ground. The array
-/// needs at least two entries.
+/// Pushes the more compressed of the first two wheel colliders up and the other down, by their
+/// travel difference, while each touches ground. The array needs at least two entries.
 /// </summary>
 public class AntiRollBarController : MonoBehaviour
 {
@@ -34,25 +34,26 @@ public class AntiRollBarController : MonoBehaviour
         m_bGroundedL = m_waWheelColliders[0].GetGroundHit(out m_whHit);
         // Travel keeps its last grounded value while a wheel is airborne, starting at 1.
         if (m_bGroundedL)
-            m_fTravelL = (m_waWheelColliders[0].transform.
+            m_fTravelL = (-m_waWheelColliders[0].transform.
                           InverseTransformPoint(m_whHit.point).y -
                           m_waWheelColliders[0].radius) / m_waWheelColliders[0].suspensionDistance;
  
         m_bGroundedR = m_waWheelColliders[1].GetGroundHit(out m_whHit);
         if (m_bGroundedR)
-            m_fTravelR = (m_waWheelColliders[1].transform.
+            m_fTravelR = (-m_waWheelColliders[1].transform.
                           InverseTransformPoint(m_whHit.point).y -
                           m_waWheelColliders[1].radius) / m_waWheelColliders[1].suspensionDistance;
  
-        // Force acts along the wheel's own up axis at the wheel's position, and only on grounded
-        // sides.
+        // Travel is 0 fully compressed and 1 fully extended. Force acts along the wheel's own up
+        // axis at the wheel's position, and only on grounded sides.
+        float fAntiRollForce = (m_fTravelL - m_fTravelR) * m_fAntiRoll;
         if (m_bGroundedL)
 		{
-            rigidbody.AddForceAtPosition(m_waWheelColliders[0].transform.up * m_fAntiRoll, m_waWheelColliders[0].transform.position);
+            rigidbody.AddForceAtPosition(m_waWheelColliders[0].transform.up * -fAntiRollForce, m_waWheelColliders[0].transform.position);
 		}
         if (m_bGroundedR)
         {
-            rigidbody.AddForceAtPosition(m_waWheelColliders[1].transform.up * m_fAntiRoll, m_waWheelColliders[1].transform.position);
+            rigidbody.AddForceAtPosition(m_waWheelColliders[1].transform.up * fAntiRollForce, m_waWheelColliders[1].transform.position);
 		}
     }
 }

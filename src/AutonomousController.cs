@@ -113,7 +113,7 @@ public class AutonomousController : MonoBehaviour
 		}  
 
 		// Each wrong answer adds 0.0125 and each right one subtracts 0.01. For example, 4 wrong
-		// and 2 right gives player speed + 0.03. Movement applies it per frame.
+		// and 2 right gives player speed + 0.03. Movement applies it per 60th of a second.
 		m_fSpeed = m_tPlayerCar.GetComponent<PlayerInputController>().m_fSpeed + ((m_cGameManager.m_nNumOfWrong * 1.25f * 0.01f) - (m_cGameManager.m_nNumOfCorrect * 0.01f));
 	}
 
@@ -127,7 +127,7 @@ public class AutonomousController : MonoBehaviour
 		// between nodes picks the turn direction, and equal yaw stops steering.
 		if (m_tNewCurrNode != m_tCurrNode)
 		{
-			m_fNodeRotation = m_tNewCurrNode.localEulerAngles.y - m_tNewNextNode.localEulerAngles.y;
+			m_fNodeRotation = Mathf.DeltaAngle(m_tNewNextNode.localEulerAngles.y, m_tNewCurrNode.localEulerAngles.y);
 			
 			if (m_fNodeRotation != 0)
 			{
@@ -198,13 +198,13 @@ public class AutonomousController : MonoBehaviour
 			m_taDriftParticles[1].particleSystem.enableEmission = false;	
 
             // While not steering, wheels and chassis ease back toward centre by one degree per
-            // frame.
-            if (m_taFrontWheels[0].localRotation.y > 0.0f)
+            // frame, until within about a degree of it.
+            if (m_taFrontWheels[0].localRotation.y > 0.01f)
             {
                 m_taFrontWheels[0].Rotate(0, -1, 0);
                 m_taFrontWheels[1].Rotate(0, -1, 0);
             }
-            else if (m_taFrontWheels[0].localRotation.y < 0.0f)
+            else if (m_taFrontWheels[0].localRotation.y < -0.01f)
             {
                 m_taFrontWheels[0].Rotate(0, 1, 0);
                 m_taFrontWheels[1].Rotate(0, 1, 0);
@@ -219,8 +219,8 @@ public class AutonomousController : MonoBehaviour
                 m_tCarChass.Rotate(0, 1, 0);
             }
 
-            if (m_tCarChass.localRotation.y == 0.01f ||
-                (m_tCarChass.localRotation.y == -0.01f && m_fSteeringInput == 0.0f))
+            if (m_tCarChass.localRotation.y <= 0.01f &&
+                m_tCarChass.localRotation.y >= -0.01f && m_fSteeringInput == 0.0f)
             {
                 m_tCarChass.localRotation = new Quaternion(m_tCarChass.localRotation.x,
                                                             0, m_tCarChass.localRotation.z,
@@ -257,7 +257,7 @@ public class AutonomousController : MonoBehaviour
         transform.rotation = Quaternion.Slerp( transform.rotation, Quaternion.LookRotation(m_tObjectMoveTowards.position - transform.position), fTurnSpeed );
 		// Dropping the x and z components keeps only yaw.
 		transform.rotation = new Quaternion(0, transform.rotation.y, 0, transform.rotation.w);
-		transform.position += transform.forward * m_fSpeed;
+		transform.position += transform.forward * m_fSpeed * 60 * Time.deltaTime;
 		// Height is pinned at 0.1.
 		transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 	}

@@ -105,9 +105,7 @@ public class DriftMeter : MonoBehaviour
 		    //wanting the needle to go back to the start position since the player is not steering 
 		    m_cPlayerMotor.m_bIsDrifting = false;
 		    
-		    // This writes raw quaternion components rather than Euler angles, so the resting
-		    // rotation does not come out as -40 degrees and its y component is not the angle.
-		    m_goDriftNeedle.transform.localRotation = new Quaternion(0,m_fMeterMin, 0, 0);
+		    m_goDriftNeedle.transform.localEulerAngles = new Vector3(0, m_fMeterMin, 0);
 	    }
 	
 		//saving the Y position to know if the needle is within the "green" region so that the player gains a boost or not

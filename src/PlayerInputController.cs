@@ -121,9 +121,9 @@ public class PlayerInputController : MonoBehaviour
             m_fSpeed = 1.25f;
         }
 
-        // Speed is applied per frame, not scaled by deltaTime, so distance travelled depends on
-        // frame rate. At the 1.25 cap and 60 fps that is 75 units per second.
-        transform.position += transform.forward * m_fSpeed;
+        // Speed is the distance covered in a 60th of a second, scaled by deltaTime, so at the 1.25
+        // cap the car covers 75 units per second at any frame rate.
+        transform.position += transform.forward * m_fSpeed * 60 * Time.deltaTime;
         transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 
     }
@@ -179,12 +179,12 @@ public class PlayerInputController : MonoBehaviour
     void StraightenCar()
     {
         
-        if (m_taFrontWheels[0].localRotation.y > 0)
+        if (m_taFrontWheels[0].localRotation.y > .01f)
         {
             m_taFrontWheels[0].Rotate(0, -1f, 0);
             m_taFrontWheels[1].Rotate(0, -1, 0);
         }
-        else if (m_taFrontWheels[0].localRotation.y < 0)
+        else if (m_taFrontWheels[0].localRotation.y < -.01f)
         {
             m_taFrontWheels[0].Rotate(0, 1f, 0);
             m_taFrontWheels[1].Rotate(0, 1, 0);
@@ -199,7 +199,7 @@ public class PlayerInputController : MonoBehaviour
             m_tCarChass.Rotate(0, 1, 0);
         }
 
-        if (m_tCarChass.localRotation.y == .01f|| m_tCarChass.localRotation.y == -.01f && m_fSteeringInput == 0)
+        if (m_tCarChass.localRotation.y <= .01f && m_tCarChass.localRotation.y >= -.01f && m_fSteeringInput == 0)
         {
             
             m_tCarChass.localRotation = new Quaternion(m_tCarChass.localRotation.x, 0, m_tCarChass.localRotation.z, m_tCarChass.localRotation.w);
@@ -270,9 +270,9 @@ public class PlayerInputController : MonoBehaviour
             if (m_fNodeDistance <= 4)
             {
                 // A nonzero yaw difference between consecutive nodes marks a turn, and its sign
-                // gives the direction. Differences are in raw 0 to 360 degrees, so 350 and 10 give
-                // 340.
-                float fNextNodeYDiff = m_tNewCurrentNode.localEulerAngles.y - m_tNewNextNode.localEulerAngles.y;
+                // gives the direction. Differences are wrapped to -180..180, so 350 and 10 give
+                // -20.
+                float fNextNodeYDiff = Mathf.DeltaAngle(m_tNewNextNode.localEulerAngles.y, m_tNewCurrentNode.localEulerAngles.y);
 
                 if (fNextNodeYDiff != 0 )
                 {

@@ -69,16 +69,25 @@ public class ExtrasTests : GameRun
 	[Fact]
 	public void PhysicsCarSlowsAndItsWheelsPushFromTheGround()
 	{
+		// The anti-roll bar's two forces are opposite, so they add no lift.
+		Start(26);
+		Script<AntiRollBarController>("Body").enabled = false;
+		Run("wait 0.05");
+		float fLift = GameObject.Find("Body").GetComponent<Rigidbody>().velocity.y;
 		Start(26);
 		Rigidbody body = GameObject.Find("Body").GetComponent<Rigidbody>();
 		Wheel left = Script<Wheel>("WheelL"), right = Script<Wheel>("WheelR");
 		Run("wait 0.05");
+		Assert.Equal(fLift, body.velocity.y, 4);
 		Assert.True(body.velocity.y > 0);
 		Assert.InRange(left.compression, 0.4f, 0.6f);
 		Assert.True(right.compression < left.compression);
 		Assert.Equal((left.compression - right.compression) * 10000, left.suspensionForceInput, 0.5f);
 		Assert.Equal(-left.suspensionForceInput, right.suspensionForceInput);
-		Run("wait 5");
+		// Drag of v * v newtons on 1500 kg, once a physics step: 1 / (1 / 10 + 1 / 1500) after a second.
+		Run("wait 0.95");
+		Assert.InRange(body.velocity.z, 9.93f, 9.94f);
+		Run("wait 4");
 		Assert.InRange(body.velocity.z, 9f, 9.9f);
 	}
 

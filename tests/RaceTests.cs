@@ -123,6 +123,8 @@ public class RaceTests : GameRun
 		// A right turn flips the right tilt: 0.3 * -255 + 180.
 		Assert.Equal(103.5f, GameObject.Find("DriftNeedle").transform.localEulerAngles.y, 1);
 		Assert.True(PlayerInputController.Instance.m_bIsDrifting);
+		Run("tilt 0", "wait 0.05");
+		Assert.Equal(320f, GameObject.Find("DriftNeedle").transform.localEulerAngles.y, 1);
 		for (int i = 0; i < 400 && PlayerInputController.Instance.m_bCanSteer; i++) Run("wait 0.05");
 		Assert.False(Active("DriftGauge"));
 	}
